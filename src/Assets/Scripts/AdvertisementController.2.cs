@@ -1,0 +1,2 @@
+public delegate void ADSuccessDelegate();
+public delegate void ADFailDelegate( string failMessage );

@@ -1,0 +1,8 @@
+public enum BlockMoveType
+{
+    normal,
+    perspective,
+    cross
+}
+
+internal delegate void DrawBlockDelegate(float movedDistance);
