@@ -16,7 +16,7 @@ namespace UnityEngine
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
         {
             float distance = Distance(current, target);
-            if (distance <= maxDistanceDelta || distance == 0)
+            if (distance <= maxDistanceDelta)
             { return target; }
             float ratio = maxDistanceDelta / distance;
             return new Vector2(current.x + (target.x - current.x) * ratio, current.y + (target.y - current.y) * ratio);
