@@ -72,6 +72,18 @@ public class RuleTests
     }
 
     [Fact]
+    public void instantMoveStopsARunningAnimatedMove()
+    {
+        Engine.newScene();
+        TransformController mover = new GameObject("mover").AddComponent<TransformController>();
+        mover.setPosition(100f, 0f, 0.2f);
+        Engine.runFrame(0.1f);
+        mover.setPosition(-50f, 0f, 0f);
+        Engine.runFrame(0.1f);
+        Assert.Equal(-50f, mover.getPosition().x);
+    }
+
+    [Fact]
     public void oneBlockRowCollidesBesideAndAboveButNotJustClear()
     {
         OneBlockRow row = new OneBlockRow(newBlockRowController(), 1, new HashSet<int> { 3 });

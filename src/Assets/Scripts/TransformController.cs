@@ -34,11 +34,13 @@ public class TransformController : MonoBehaviour
 
     public void setPosition(Vector2 positionToSet)
     {
+        positionAnimationRatio = 1;
         GetComponent<RectTransform>().anchoredPosition = positionToSet;
     }
 
     public void setPosition(float posX, float posY)
     {
+        positionAnimationRatio = 1;
         GetComponent<RectTransform>().anchoredPosition = new Vector2(posX, posY);
     }
 
