@@ -259,7 +259,7 @@ public class BlockRowController : MonoBehaviour {
 			retValue.gameObject.SetActive(true);	// Show the object
 			return retValue;	// Return the retrieved object
 		} else {	// If the pool has not any available one
-			GameObject newBlock = (GameObject)GameObject.Instantiate(blockPrefab);	// Instantiate a new block from the block prefab
+			GameObject newBlock = GameObject.Instantiate(blockPrefab);	// Instantiate a new block from the block prefab
 			newBlock.transform.SetParent(blockParent.transform);	// Set block parent a parent of the new block
 			newBlock.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);	// Set the scale of the new block to 1
             newBlock.GetComponent<RectTransform>().sizeDelta = new Vector2(BlockRowController.blockWidth, BlockRowController.blockHeight);

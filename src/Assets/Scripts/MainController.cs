@@ -84,7 +84,7 @@ public class MainController : MonoBehaviour
 	// userdefault values
 	bool isHowToNoMore{
 		get{
-			return PlayerPrefs.GetInt( isHowToNoMoreKey, 0 ) == 1 ? true : false;
+			return PlayerPrefs.GetInt( isHowToNoMoreKey, 0 ) == 1;
 		}
 		set {
 			PlayerPrefs.SetInt( isHowToNoMoreKey, value ? 1 : 0 );
@@ -93,7 +93,7 @@ public class MainController : MonoBehaviour
 
 	bool isSoundOn {
 		get{ 
-			return PlayerPrefs.GetInt( isSoundOnKey, 1 ) == 1 ? true : false;
+			return PlayerPrefs.GetInt( isSoundOnKey, 1 ) == 1;
 		}
 		set {
 			PlayerPrefs.SetInt( isSoundOnKey, value ? 1 : 0 );

@@ -83,7 +83,7 @@ public class StringDisplayer
 	{
         if(imageObjPool.Count > 0)
         {
-			GameObject popedObject = imageObjPool[(imageObjPool.Count) - 1];
+			GameObject popedObject = imageObjPool[imageObjPool.Count - 1];
 			imageObjPool.RemoveAt(imageObjPool.Count - 1);
 			popedObject.transform.SetParent(parentObject.transform );
 			popedObject.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
@@ -134,7 +134,6 @@ public class StringDisplayer
 
         //unsupported chars are exceptd
         List<char> validCharList = new List<char>();
-        float validWidthSum = 0;
         float widthSum = 0;
         foreach (char stringChar in convertToChars)
         {
