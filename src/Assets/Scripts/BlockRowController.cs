@@ -239,9 +239,9 @@ public class BlockRowController : MonoBehaviour {
 	public bool isBallCollide(float ballPosX, float ballPosY, float ballRadius) {	// Collision checker
 		// Calculate colliderCheckButtom area and colliderCheckTop area
 		float colliderCheckTopY = ballPosY + ballRadius + blockHalfHeight;	// Save ballPosY + ballRadius + blockHalfHeight to colliderCheckTopY
-		float colliderCheckButtomY = ballPosY - ballRadius - blockHalfHeight;	// Save ballPosY - ballRadius - blockHalfHeight to colliderCheckButtomY
+		float colliderCheckBottomY = ballPosY - ballRadius - blockHalfHeight;	// Save ballPosY - ballRadius - blockHalfHeight to colliderCheckBottomY
 		foreach(KeyValuePair<int,OneBlockRow> kvp in blockRowDic) {	// Check every one block row
-			if(kvp.Value.curPosY < colliderCheckTopY && kvp.Value.curPosY > colliderCheckButtomY) {	// If block row position is in the colliderCheck area
+			if(kvp.Value.curPosY < colliderCheckTopY && kvp.Value.curPosY > colliderCheckBottomY) {	// If block row position is in the colliderCheck area
 				return kvp.Value.isBallCollide(ballPosX, ballPosY, ballRadius);	// Return the collide check result for the block row
 			}
 		}

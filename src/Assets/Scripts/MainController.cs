@@ -59,7 +59,7 @@ public class MainController : MonoBehaviour
     StringDisplayer bestScoreDisplayer;
     StringDisplayer newRecordDisplayer;
 
-    float basicDiatance;
+    float basicDistance;
     float movedDistance;
 
     bool hasBestScored = false;
@@ -168,7 +168,7 @@ public class MainController : MonoBehaviour
     {
         Random.InitState((int)System.DateTime.Now.Ticks);
 
-        basicDiatance = BlockRowController.blockRowGap - mainBallController.ballPosY;
+        basicDistance = BlockRowController.blockRowGap - mainBallController.ballPosY;
 
 		scoreDisplayer = new StringDisplayer( scorePanel );
 		bestScoreDisplayer = new StringDisplayer( bestScorePanel );
@@ -220,9 +220,9 @@ public class MainController : MonoBehaviour
 
     void updateCurrentScore()
     {
-        if (movedDistance > basicDiatance)
+        if (movedDistance > basicDistance)
         {
-            currentScore = Mathf.CeilToInt((movedDistance - basicDiatance) / BlockRowController.blockRowGap);
+            currentScore = Mathf.CeilToInt((movedDistance - basicDistance) / BlockRowController.blockRowGap);
         }
 
         if (!hasBestScored && currentScore > curBestScore)

@@ -83,12 +83,12 @@ public class StringDisplayer
 	{
         if(imageObjPool.Count > 0)
         {
-			GameObject popedObject = imageObjPool[imageObjPool.Count - 1];
+			GameObject poppedObject = imageObjPool[imageObjPool.Count - 1];
 			imageObjPool.RemoveAt(imageObjPool.Count - 1);
-			popedObject.transform.SetParent(parentObject.transform );
-			popedObject.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-			popedObject.SetActive(true);
-			return popedObject;
+			poppedObject.transform.SetParent(parentObject.transform );
+			poppedObject.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+			poppedObject.SetActive(true);
+			return poppedObject;
 		} else {
 			// create new
 			GameObject retObj = new GameObject("ImageObject");
